@@ -1,0 +1,102 @@
+/*
+ * Models one device within an area: network addresses, a pairing value, display tile size and icon
+ * orientation, protocol, login credentials, commands and per-page labels. Each property is
+ * write-only and stores its value directly in a private field, so the class serves as a container
+ * that is filled from outside.
+ */
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace DraneVio.Models
+{
+    public class Dispositivo : INotifyPropertyChanged
+    {
+        string movimentazione;
+        string _codiceStop;
+        string indirizzoDNS;
+        string _indirizzoIP;
+        string indirizzoMAC;
+        int pairDevice;
+        string nome;
+        string icona;
+        string rendering;
+        int hTileDimension;
+        int vTileDimension;
+        string orientamentoIcona;
+        string ambito;
+        string _default;
+        string complementoOggetto;
+        string alias;
+        string complementoSpecificazione;
+        string tipologia;
+        string funzionamento;
+        string username;
+        string password;
+        string protocollo;
+
+        List<Comando> comandi;
+        List<EtichettePerPagina> etichette;
+
+        public string Movimentazione { set => movimentazione = value; }
+        /// <summary>
+        /// The codiceStop property uses a lowercase name, while its field takes an underscore
+        /// prefix.
+        /// </summary>
+        public string codiceStop { set => _codiceStop = value; }
+        public string IndirizzoDNS { set => indirizzoDNS = value; }
+        public string IndirizzoIP { set => _indirizzoIP = value; }
+        public string IndirizzoMAC { set => indirizzoMAC = value; }
+        public int PairDevice { set => pairDevice = value; }
+        /// <summary>
+        /// The Name property writes to the field nome.
+        /// </summary>
+        public string Name { set => nome = value; }
+        public string Icona { set => icona = value; }
+        public string Rendering { set => rendering = value; }
+        /// <summary>
+        /// HDimension and VDimension store the horizontal and vertical tile dimensions.
+        /// </summary>
+        public int HDimension { set => hTileDimension = value; }
+        public int VDimension { set => vTileDimension = value; }
+        public string Orientation { set => orientamentoIcona = value; }
+
+        /// <summary>
+        /// This property is a string that shares its name with the Ambito class, so inside this
+        /// class the bare name refers to the property and the type must be written as
+        /// DraneVio.Models.Ambito.
+        /// </summary>
+        public string Ambito { set => ambito = value; }
+
+        /// <summary>
+        /// The field is named _default because default is a C# keyword, whereas the property name
+        /// Default is not.
+        /// </summary>
+        public string Default { set => _default = value; }
+
+        public string ComplementoOggetto { set => complementoOggetto = value; }
+        public string Alias { set => alias = value; }
+        public string ComplementoDiSpecificazione { set => complementoSpecificazione = value; }
+        public string Tipologia { set => tipologia = value; }
+        public string Funzionamento { set => funzionamento = value; }
+        public string Username { set => username = value; }
+        public string Password { set => password = value; }
+        public string Protocollo { set => protocollo = value; }
+        /// <summary>
+        /// These list setters store the reference they are given, so later changes made through
+        /// that list show up here as well.
+        /// </summary>
+        public List<Comando> Comandi { set => comandi = value; }
+        public List<EtichettePerPagina> Etichette { set => etichette = value; }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// Passes the calling member's name, supplied by CallerMemberName, to PropertyChanged.
+        /// </summary>
+        void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
+        => PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+
+
+
+    }
+}
