@@ -1,13 +1,16 @@
 /*
- * Declares the Xamarin.Forms application class. Its constructor loads the XAML resources, and it
- * has a set of static write-only properties that pass every assigned value to a member of
+ * Declares the Xamarin.Forms application class. Its constructor loads the XAML resources, registers
+ * the app's services and shows the home page with its view model. It shows the app's notifications
+ * and alerts, holds the TLC data, and it has a set of static write-only properties that pass every assigned value to a member of
  * Configurazioni. Code that sets session state through App and code that reads it from
  * Configurazioni therefore share one store. The state covers the language, cycle and step
  * counters, stop flag, XML configuration text and document, connection address, DNS check, write
  * and update handshake flags, server messages, port configuration and device. None of these
  * properties has a getter, so values can only be read back through Configurazioni.
  */
+using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Xml;
 
 using Acr.UserDialogs;
@@ -112,8 +115,8 @@ namespace DraneVio
         #endregion
 
         /// <summary>
-        /// Holds whatever view model is assigned through the write-only MainViewModel property. It
-        /// stays null until a caller sets it.
+        /// Holds the view model assigned through the write-only MainViewModel property: the
+        /// constructor sets the one that the home page binds.
         /// </summary>
         private MainViewModel _mainViewModel;
         public MainViewModel MainViewModel
@@ -138,7 +141,28 @@ namespace DraneVio
             // InitializeComponent loads App.xaml, which registers the color resources such as
             // primaryDarkColor so that pages can refer to them by key.
             InitializeComponent();
+
+            DependencyService.RegisterSingleton<Services.IFileHelper>(new Services.FileHelper());
+            var logService = new Services.LogService();
+            logService.Initialize(GetType().Assembly, "DraneVio");
+            DependencyService.RegisterSingleton<Services.ILogger>(logService);
+
+            MainViewModel = new MainViewModel();
+            MainPage = new NavigationPage(new MainPage(_mainViewModel));
         }
+
+        // dati della TLC (lampade) salvati nelle impostazioni
+        public static TLC_DATA _TLC_DATA = new TLC_DATA();
+
+        public static void ShowNotificationSuccess(string title, string message) => UserDialogs.Instance.Toast($"{title}: {message}");
+
+        public static void ShowNotificationError(string title, string message) => UserDialogs.Instance.Toast($"{title}: {message}");
+
+        public static void ShowNotificationWithTimeSpan(string title, string message, int secondi = 3) => UserDialogs.Instance.Toast($"{title}: {message}", TimeSpan.FromSeconds(secondi));
+
+        public static Task ShowAlert(string message) => UserDialogs.Instance.AlertAsync(message);
+
+        public static Task ShowAlert(string title, string message) => UserDialogs.Instance.AlertAsync(message, title);
 
         /// <summary>
         /// Nothing is saved or reset on sleep or resume, so the shared flags and counters keep the

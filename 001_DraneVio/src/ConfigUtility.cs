@@ -1,10 +1,12 @@
 /*
  * Holds the connection settings: server host name, LAN IP, and the configuration, voice, string
- * and main ports, each kept in a private string field behind a get-only property. There is also a
- * set-only unique identifier. The constructor assigns nothing, so right after construction every
- * getter returns null.
+ * and main ports, each kept in a private string field behind a get-only property, whether the
+ * server status query is enabled, and the SMTP host, port and SSL flag. There is also a set-only
+ * unique identifier. The constructor reads them from the settings file in the app's internal
+ * directory, and creates that file with the defaults when it is missing.
  */
 using System.IO;
+using DraneVio.Services;
 using Xamarin.Forms;
 
 namespace DraneVio
@@ -22,9 +24,7 @@ namespace DraneVio
         private readonly string qrCodeContent;
 
         /// <summary>
-        /// doc, root and qrCodeContent are readonly and have neither an initializer nor a
-        /// constructor assignment. By the language rules they can never be assigned later, so they
-        /// stay null for the object's whole lifetime.
+        /// doc, root and qrCodeContent are readonly, so only the constructor assigns them.
         /// </summary>
         private readonly System.Xml.XmlDocument doc;
         private readonly System.Xml.XmlElement root;
@@ -62,8 +62,46 @@ namespace DraneVio
         /// </summary>
         public ConfigUtility()
         {
+            qrCodeContent = DependencyService.Get<IFileHelper>().GetInternalDirectory();
+            string percorso = Path.Combine(qrCodeContent, NomeFileImpostazioni);
+            doc = new System.Xml.XmlDocument();
+            if (File.Exists(percorso))
+            {
+                doc.Load(percorso);
+            }
+            else
+            {
+                doc.LoadXml(ImpostazioniPredefinite);
+                doc.Save(percorso);
+            }
+            root = doc.DocumentElement;
 
+            _HostNameDelServer = root["HostNameDelServer"].InnerText;
+            _IP = root["IP"].InnerText;
+            _PortaConfig = root["PortaConfig"].InnerText;
+            _PortaVoice = root["PortaVoice"].InnerText;
+            _PortaString = root["PortaString"].InnerText;
+            _PortaMain = root["PortaMain"].InnerText;
         }
+
+        public const string NomeFileImpostazioni = "Impostazioni.xml";
+
+        private const string ImpostazioniPredefinite =
+            "<Impostazioni><HostNameDelServer>root</HostNameDelServer><IP>203.0.113.99</IP>" +
+            "<PortaConfig>80</PortaConfig><PortaVoice>102</PortaVoice><PortaString>101</PortaString><PortaMain>103</PortaMain>" +
+            "<StatusServerAbilitato>true</StatusServerAbilitato>" +
+            "<SmtpHost>localhost</SmtpHost><SmtpPort>25</SmtpPort><SmtpSsl>false</SmtpSsl></Impostazioni>";
+
+        /// <summary>
+        /// True when the settings enable the query of the controller's status
+        /// </summary>
+        public bool connessioneVersoIlServerStatusIsEnabled() => bool.Parse(root["StatusServerAbilitato"].InnerText);
+
+        public string SmtpHost { get => root["SmtpHost"].InnerText; }
+
+        public int SmtpPort { get => int.Parse(root["SmtpPort"].InnerText); }
+
+        public bool SmtpSsl { get => bool.Parse(root["SmtpSsl"].InnerText); }
 
         #region variabili GET/SET
 

@@ -1,13 +1,15 @@
 /*
  * Code-behind for the home page. It loads the XAML layout and can bind it to a shared
  * MainViewModel. Write-only properties let other code set the title, enable two image buttons and
- * swap the images of two others. On every size allocation it keeps a fixed set of image buttons
+ * swap the images of two others. Its buttons open the configuration, remote-control and saved
+ * options pages. On every size allocation it keeps a fixed set of image buttons
  * square by setting each one's requested height to its current width.
  */
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraneVio.ViewModels;
+using DraneVio.Pages;
 using System.Diagnostics;
 
 namespace DraneVio
@@ -64,6 +66,21 @@ namespace DraneVio
             {
                 this.imgBtnVoiceControl.Source = value;
             }
+        }
+
+        async void ImgBtnCommands_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new ConfigurationPage((MainViewModel)BindingContext));
+        }
+
+        async void ImgBtnRemoteControl_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new TelecomandiPage(new RemoteControls(), Configurazioni.myDispositivo));
+        }
+
+        async void ImgBtnEnvirovment_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new PowerlinePage());
         }
 
         protected override void OnSizeAllocated(double width, double height)

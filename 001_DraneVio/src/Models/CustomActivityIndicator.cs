@@ -7,6 +7,7 @@
  */
 using System;
 using Xamarin.Forms;
+using DraneVio.Converters;
 
 namespace DraneVio.Models
 {
@@ -60,10 +61,10 @@ namespace DraneVio.Models
 			};
 			// Height and width requests follow this view's Height and Width through
 			// DoubleToDoubleConverter with 1/5.0, and update as the view resizes.
-			this.activityImg.SetBinding(Image.HeightRequestProperty, "Height",
-				converter: new DoubleToDoubleConverter(1 / 5.0), source: this);
-			this.activityImg.SetBinding(Image.WidthRequestProperty, "Width",
-				converter: new DoubleToDoubleConverter(1 / 5.0), source: this);
+			this.activityImg.SetBinding(Image.HeightRequestProperty, new Binding("Height",
+				converter: new DoubleToDoubleConverter(1 / 5.0), source: this));
+			this.activityImg.SetBinding(Image.WidthRequestProperty, new Binding("Width",
+				converter: new DoubleToDoubleConverter(1 / 5.0), source: this));
 
 			base.Content = this.activityImg;
         }

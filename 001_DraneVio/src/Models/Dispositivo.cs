@@ -1,8 +1,9 @@
 /*
  * Models one device within an area: network addresses, a pairing value, display tile size and icon
- * orientation, protocol, login credentials, commands and per-page labels. Each property is
- * write-only and stores its value directly in a private field, so the class serves as a container
- * that is filled from outside.
+ * orientation, protocol, login credentials, commands and per-page labels. Each of these properties
+ * is write-only and stores its value directly in a private field, so the class serves as a container
+ * that is filled from outside. The device id and its remote-control buttons are read by
+ * XmlSerializer from the controller's configuration XML.
  */
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -88,6 +89,10 @@ namespace DraneVio.Models
         /// </summary>
         public List<Comando> Comandi { set => comandi = value; }
         public List<EtichettePerPagina> Etichette { set => etichette = value; }
+
+        public int IdDispositivo { get; set; }
+        [System.Xml.Serialization.XmlElement("Pulsante")]
+        public List<Pulsante> Pulsante { get; set; } = new List<Pulsante>();
 
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>

@@ -200,6 +200,8 @@ namespace DraneVio.Models
             public Comando ComandoBtnDx { set; private get; }
             public Comando ComandoBtnStop { set; private get; }
             public Dispositivo Dispositivo { set; private get; }
+            public string Nome { get; set; }
+            public string Valore { get; set; }
             #endregion
 
             #region INotify implementation

@@ -5,7 +5,7 @@
  * through its reduced-command or full-command setter, depending on the use-code-name switch.
  * Errors are logged through the class logger and are not propagated.
  */
-using DraneVio.Models.SpecifiedModel;
+using static DraneVio.Models.SpecifiedModel;
 using DraneVio.ViewModels;
 using DraneVio.Services.RestService;
 using System;

@@ -13,7 +13,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using DraneVio.ViewModels;
-using DraneVio.Models.SpecifiedModel;
+using static DraneVio.Models.SpecifiedModel;
 
 namespace DraneVio.Pages
 {

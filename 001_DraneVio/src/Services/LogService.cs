@@ -1,6 +1,6 @@
 /*
- * Configures NLog so that all loggers write messages at Debug level or above to one log file in
- * the personal folder, with the file archived daily.
+ * Configures NLog so that all loggers write messages at Debug level or above to the app's log file
+ * (FileUtility.GetLogPath), with the file archived daily, and writes the app's ILogger messages to it.
  */
 using NLog;
 using NLog.Config;
@@ -9,8 +9,13 @@ using System;
 
 namespace DraneVio.Services
 {
-    public class LogService
+    public class LogService : ILogger
     {
+        private static readonly Logger Log = LogManager.GetLogger("DraneVio");
+
+        public void DebugText(string text) => Log.Debug(text);
+
+        public void DoLog(string text) => Log.Info(text);
 
 
         public void Initialize(System.Reflection.Assembly assembly, string assemblyName)
@@ -18,7 +23,7 @@ namespace DraneVio.Services
 
 
 
-            var logFilePath= System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "org.Dorvilin.DraneVio.DraneVio.AndroidService/log.txt");
+            var logFilePath= FileUtility.GetLogPath();
             var config = new LoggingConfiguration();
             // The layout keeps only the message text, and any existing log file is deleted when
             // the app starts.

@@ -14,6 +14,7 @@ namespace DraneVio.ViewModels
         /// </summary>
         protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

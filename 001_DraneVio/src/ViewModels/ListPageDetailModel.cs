@@ -6,9 +6,8 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using DraneVio.Models;
-using DraneVio.Models.SpecifiedModel;
+using static DraneVio.Models.SpecifiedModel;
 using DraneVio.Services;
-using DraneVio.Views;
 using Xamarin.Forms;
 
 namespace DraneVio.ViewModels

@@ -5,14 +5,12 @@
  */
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using DraneVio.Models.SpecifiedModel;
+using static DraneVio.Models.SpecifiedModel;
 using Xamarin.Forms;
 using DraneVio.Models;
 using DraneVio.Services;
-using DraneVio.Views;
 using System.Security.Cryptography;
 using Xamarin.Essentials;
-using DraneVio.BindingModels;
 
 namespace DraneVio.ViewModels
 {

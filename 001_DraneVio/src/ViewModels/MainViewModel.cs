@@ -4,8 +4,9 @@
  * PropertyChanged through OnPropertyChanged only when a new value differs from the stored one, so
  * views bound to them refresh on real changes. LoadConfiguration shows a warning, refreshes the
  * WiFi network name when internet access is reported, and either queries the controller status or
- * switches commands off. GetConfiguration downloads text over HTTP and its completion handler puts
- * the response, or a fixed error text, into Notification on the UI thread. OpenManualCommandPage
+ * switches commands off. GetConfiguration downloads the controller's configuration over HTTP and
+ * its completion handler reads it into the app's device and puts the response, or a fixed error
+ * text, into Notification on the UI thread. OpenManualCommandPage
  * replaces the app's root page with a manual-commands page built from a label's text.
  */
 using MvvmHelpers;
@@ -20,12 +21,14 @@ using DraneVio.Services;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Xamarin.Essentials;
+using NetworkAccess = Xamarin.Essentials.NetworkAccess;
 using Plugin.FilePicker;
 using Plugin.FilePicker.Abstractions;
 using System.Xml.Serialization;
 using DraneVio.Models;
 using System.IO;
 using System.ComponentModel;
+using DraneVio.Pages;
 
 
 
@@ -72,7 +75,17 @@ namespace DraneVio.ViewModels
 
     public MainViewModel()
     {
+        config = new ConfigUtility();
+        logger = DependencyService.Get<ILogger>();
 
+        getConfigurationCommand = new Command(GetConfiguration);
+        goToManualCommandsPage = new Command(OpenManualCommandPage);
+        sendAsyncManualCommand = new Command(DoSendAsyncManualCommand);
+        GoToSettingsPage = new Command(async () => await App.Current.MainPage.Navigation.PushAsync(new ImpostazioniTLC()));
+        InviaFileLog = new Command(async () => await App.Current.MainPage.Navigation.PushAsync(new MailPage()));
+        downloadXml = new Command(async () => await App.Current.MainPage.Navigation.PushAsync(new DownloadXmlFromSite()));
+
+        LoadConfiguration();
     }
 
     public Color myColor{ set { OnPropertyChanged(); } }
@@ -450,11 +463,12 @@ namespace DraneVio.ViewModels
     /// <summary>
     /// The handler is attached before DownloadStringAsync starts, so the completion is reported to
     /// it; the call returns at once and the result arrives later in
-    /// webclient_DownloadStringCompleted. The state argument is not used.
+    /// webclient_DownloadStringCompleted. The controller's address comes from the settings. The
+    /// state argument is not used.
     /// </summary>
     async void GetConfiguration(object state)
     {
-        string http = "http://203.0.113.99";
+        string http = $"http://{config.IP}:{config.PortaConfig}/";
         var webclient = new WebClient();
         webclient.DownloadStringCompleted += webclient_DownloadStringCompleted;
         webclient.DownloadStringAsync(new Uri(http));
@@ -472,6 +486,9 @@ namespace DraneVio.ViewModels
         {
             // Keeps the raw body of the last successful download.
             HttpResult = e.Result;
+
+            // The body is the controller's device description; a body that is not one is a wrong answer.
+            App.dispositivo = (Dispositivo)new XmlSerializer(typeof(Dispositivo)).Deserialize(new StringReader(HttpResult));
 
 
             // Notification is assigned on the main thread so its PropertyChanged reaches bound
@@ -498,6 +515,7 @@ namespace DraneVio.ViewModels
     /// </summary>
     public string Notification
     {
+        get => notification;
         set
         {
             if (value != notification)
@@ -629,8 +647,8 @@ namespace DraneVio.ViewModels
                 catch (Exception ex)
                 {
                     // Any exception from the check or from the first query leads to one more call
-                    // to GetStatusDravonix.
-                    GetStatusDravonix();
+                    // to GetStatusDravonix, whose failure reaches the handlers below.
+                    await GetStatusDravonix();
                 }
             }
             catch (TaskCanceledException tce)
@@ -666,6 +684,21 @@ namespace DraneVio.ViewModels
         // Each += adds another subscription, so without this removal repeated calls would pile up
         // duplicate handlers.
         Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+    }
+
+    /// <summary>
+    /// Chiede lo stato alla centralina: StatusServerDravonix è true quando risponde
+    /// </summary>
+    async Task GetStatusDravonix()
+    {
+        string stato = await NetworkUtility.DownloadString($"http://{config.IP}:{config.PortaConfig}/status");
+        StatusServerDravonix = true;
+        logger.DebugText("Stato del server Dravonix: " + StatusServerDravonix + " " + stato);
+    }
+
+    void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
+    {
+        checkInternetStatus = e.NetworkAccess == NetworkAccess.Internet;
     }
 
     #endregion

@@ -1,0 +1,6 @@
+namespace DraneVio.Services
+{
+    public class ChatService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace DraneVio.Services
+{
+    public interface ILogger
+    {
+        void DebugText(string text);
+        void DoLog(string text);
+    }
+}
