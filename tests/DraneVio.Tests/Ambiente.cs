@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using Xamarin.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DraneVio.Tests
+{
+    /// <summary>
+    /// Records what the app shows through UserDialogs.
+    /// </summary>
+    public class Dialoghi : IUserDialogs
+    {
+        public List<string> Mostrati { get; } = new List<string>();
+
+        public Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null)
+        {
+            lock (Mostrati) Mostrati.Add(title + ": " + message);
+            return Task.CompletedTask;
+        }
+
+        public IDisposable Toast(string title, TimeSpan? dismissTimer = null)
+        {
+            lock (Mostrati) Mostrati.Add(title);
+            return null;
+        }
+
+        public bool Mostra(string testo)
+        {
+            lock (Mostrati) return Mostrati.Any(m => m.Contains(testo));
+        }
+    }
+
+    /// <summary>
+    /// A minimal SMTP receiver on 127.0.0.1 that keeps the recipients and the data of each mail.
+    /// </summary>
+    public class RicevitoreSmtp : IDisposable
+    {
+        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, Ambiente.PortaSmtp);
+        public List<string> Posta { get; } = new List<string>();
+
+        public RicevitoreSmtp()
+        {
+            listener.Start();
+            Task.Run(Ascolta);
+        }
+
+        private async Task Ascolta()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = await listener.AcceptTcpClientAsync(); } catch (Exception) { return; }
+                using (client)
+                using (var reader = new StreamReader(client.GetStream()))
+                using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    string mail = "";
+                    writer.WriteLine("220 localhost");
+                    for (string riga; (riga = reader.ReadLine()) != null && !riga.StartsWith("QUIT");)
+                    {
+                        if (riga.StartsWith("RCPT")) mail += riga + "\n";
+                        if (riga.StartsWith("DATA"))
+                        {
+                            writer.WriteLine("354 go");
+                            for (string dati; (dati = reader.ReadLine()) != "." && dati != null;) mail += dati + "\n";
+                            lock (Posta) Posta.Add(mail);
+                        }
+                        writer.WriteLine("250 OK");
+                    }
+                    writer.WriteLine("221 bye");
+                }
+            }
+        }
+
+        public void Dispose() => listener.Stop();
+    }
+
+    public static class Ambiente
+    {
+        public const int PortaCentralina = 18080;
+        public const int PortaSmtp = 18025;
+
+        /// <summary>
+        /// Points the app's settings at this machine and starts it as the host example does.
+        /// </summary>
+        public static App Avvia(string ssid = "DRAVINIX DRAVONIX", int portaCentralina = PortaCentralina)
+        {
+            string cartella = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            Directory.CreateDirectory(cartella);
+            File.WriteAllText(Path.Combine(cartella, ConfigUtility.NomeFileImpostazioni),
+                $"<Impostazioni><HostNameDelServer>root</HostNameDelServer><IP>127.0.0.1</IP><PortaConfig>{portaCentralina}</PortaConfig>" +
+                "<PortaVoice>102</PortaVoice><PortaString>101</PortaString><PortaMain>103</PortaMain><StatusServerAbilitato>true</StatusServerAbilitato>" +
+                $"<SmtpHost>127.0.0.1</SmtpHost><SmtpPort>{PortaSmtp}</SmtpPort><SmtpSsl>false</SmtpSsl></Impostazioni>");
+            Environment.SetEnvironmentVariable("DRANEVIO_SSID", ssid);
+            // As in the host example, no UI thread's context: completions run on the thread pool.
+            SynchronizationContext.SetSynchronizationContext(null);
+            return Host.Piattaforma.Avvia();
+        }
+
+        public static void Attendi(Func<bool> condizione)
+        {
+            for (int i = 0; i < 200 && !condizione(); i++) Thread.Sleep(50);
+            Assert(condizione());
+        }
+
+        private static void Assert(bool vero) => Xunit.Assert.True(vero);
+
+        public static Page PaginaCorrente => ((NavigationPage)Application.Current.MainPage).CurrentPage;
+
+        public static T Vista<T>(Element radice, Func<T, bool> scelta = null) where T : Element =>
+            radice.Descendants().OfType<T>().First(v => scelta == null || scelta(v));
+
+        public static void Premi(Element radice, Func<Button, bool> scelta) => ((IButtonController)Vista(radice, scelta)).SendClicked();
+
+        public static void Premi(ImageButton bottone) => ((IButtonController)bottone).SendClicked();
+    }
+}
