@@ -41,7 +41,7 @@ namespace DraneVio.Tests
     /// <summary>
     /// A minimal SMTP receiver on 127.0.0.1 that keeps the recipients and the data of each mail.
     /// </summary>
-    public class RicevitoreSmtp : IDisposable
+    public class RicevitoreSmtp
     {
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, Ambiente.PortaSmtp);
         public List<string> Posta { get; } = new List<string>();
@@ -79,39 +79,54 @@ namespace DraneVio.Tests
                 }
             }
         }
-
-        public void Dispose() => listener.Stop();
     }
 
     public static class Ambiente
     {
         public const int PortaCentralina = 18080;
         public const int PortaSmtp = 18025;
+        public static readonly string FileDispositivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dispositivo.xml");
+
+        // One controller stand-in and one SMTP receiver for all the tests, each on its own port.
+        public static readonly Centralina.Centralina Centralina = new Centralina.Centralina(FileDispositivo, PortaCentralina);
+        public static readonly RicevitoreSmtp Smtp = new RicevitoreSmtp();
 
         /// <summary>
-        /// Points the app's settings at this machine and starts it as the host example does.
+        /// Points the app's settings at this machine's controller stand-in and SMTP receiver.
         /// </summary>
-        public static App Avvia(string ssid = "DRAVINIX DRAVONIX", int portaCentralina = PortaCentralina)
+        public static void Imposta(int portaCentralina = PortaCentralina, int portaSmtp = PortaSmtp)
         {
             string cartella = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             Directory.CreateDirectory(cartella);
             File.WriteAllText(Path.Combine(cartella, ConfigUtility.NomeFileImpostazioni),
                 $"<Impostazioni><HostNameDelServer>root</HostNameDelServer><IP>127.0.0.1</IP><PortaConfig>{portaCentralina}</PortaConfig>" +
                 "<PortaVoice>102</PortaVoice><PortaString>101</PortaString><PortaMain>103</PortaMain><StatusServerAbilitato>true</StatusServerAbilitato>" +
-                $"<SmtpHost>127.0.0.1</SmtpHost><SmtpPort>{PortaSmtp}</SmtpPort><SmtpSsl>false</SmtpSsl></Impostazioni>");
+                $"<SmtpHost>127.0.0.1</SmtpHost><SmtpPort>{portaSmtp}</SmtpPort><SmtpSsl>false</SmtpSsl></Impostazioni>");
+        }
+
+        /// <summary>
+        /// Starts the app as the host example does, on the given WiFi.
+        /// </summary>
+        public static App Avvia(string ssid = "DRAVINIX DRAVONIX", int portaCentralina = PortaCentralina)
+        {
+            Imposta(portaCentralina);
+            lock (Centralina.Richieste) Centralina.Richieste.Clear();
+            lock (Centralina.Comandi) Centralina.Comandi.Clear();
+            lock (Smtp.Posta) Smtp.Posta.Clear();
             Environment.SetEnvironmentVariable("DRANEVIO_SSID", ssid);
             // As in the host example, no UI thread's context: completions run on the thread pool.
             SynchronizationContext.SetSynchronizationContext(null);
+            // The tests wait by blocking their thread, and the app blocks pool threads too (setComando):
+            // enough pool threads at once, rather than mono adding them slowly.
+            ThreadPool.SetMinThreads(32, 32);
             return Host.Piattaforma.Avvia();
         }
 
-        public static void Attendi(Func<bool> condizione)
+        public static void Attendi(Func<bool> condizione, [System.Runtime.CompilerServices.CallerLineNumber] int riga = 0)
         {
             for (int i = 0; i < 200 && !condizione(); i++) Thread.Sleep(50);
-            Assert(condizione());
+            Xunit.Assert.True(condizione(), "attesa a riga " + riga);
         }
-
-        private static void Assert(bool vero) => Xunit.Assert.True(vero);
 
         public static Page PaginaCorrente => ((NavigationPage)Application.Current.MainPage).CurrentPage;
 

@@ -13,20 +13,16 @@ using static DraneVio.Tests.Ambiente;
 
 namespace DraneVio.Tests
 {
-    public class AppTests : IDisposable
+    public class AppTests
     {
         private readonly Dialoghi dialoghi = new Dialoghi();
-        private readonly Centralina.Centralina centralina;
-        private static readonly string FileDispositivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dispositivo.xml");
+        private readonly Centralina.Centralina centralina = Ambiente.Centralina;
 
         public AppTests()
         {
             UserDialogs.Instance = dialoghi;
             App._TLC_DATA = new TLC_DATA();
-            centralina = new Centralina.Centralina(FileDispositivo, PortaCentralina);
         }
-
-        public void Dispose() => centralina.Dispose();
 
         private MainPage Home => (MainPage)((NavigationPage)Application.Current.MainPage).RootPage;
 
@@ -181,46 +177,41 @@ namespace DraneVio.Tests
         [Fact]
         public void TheConfigurationIsMailedOnlyOnceTheLampValuesAreSaved()
         {
-            using (var smtp = new RicevitoreSmtp())
-            {
-                Avvia();
-                var impostazioni = Salva("80", "10", "30", false);
-                App._TLC_DATA = new TLC_DATA();
-                impostazioni.ToolbarItems[0].Command.Execute(null);
-                var invio = (SendConfiguration)PaginaCorrente;
-                Premi(invio, b => b.Text == "Invia");
-                Assert.True(dialoghi.Mostra("Permesso Negato"));
+            Avvia();
+            var impostazioni = Salva("80", "10", "30", false);
+            App._TLC_DATA = new TLC_DATA();
+            impostazioni.ToolbarItems[0].Command.Execute(null);
+            var invio = (SendConfiguration)PaginaCorrente;
+            Premi(invio, b => b.Text == "Invia");
+            Assert.True(dialoghi.Mostra("Permesso Negato"));
 
-                Salva("80", "10", "30", false);
-                Vista<Editor>(invio).Text = "nota di prova";
-                Premi(invio, b => b.Text == "Invia");
-                Attendi(() => dialoghi.Mostra("Email inviata con successo"));
-                Assert.Contains("<MaxDimAscii>80</MaxDimAscii>", smtp.Posta.Single());
-                Assert.Contains("nota di prova", smtp.Posta.Single());
-                Assert.Contains("RCPT TO:<" + var_emails.EmailAssistance + ">", smtp.Posta.Single());
-            }
+            Salva("80", "10", "30", false);
+            Vista<Editor>(invio).Text = "nota di prova";
+            Premi(invio, b => b.Text == "Invia");
+            Attendi(() => dialoghi.Mostra("Email inviata con successo"));
+            Assert.Contains("<MaxDimAscii>80</MaxDimAscii>", Smtp.Posta.Single());
+            Assert.Contains("nota di prova", Smtp.Posta.Single());
+            Assert.Contains("RCPT TO:<" + var_emails.EmailAssistance + ">", Smtp.Posta.Single());
         }
 
         [Fact]
         public void TheMailPageSendsTheLogAndTheMessageToEachRecipient()
         {
-            using (var smtp = new RicevitoreSmtp())
-            {
-                Avvia();
-                Premi(ApriConfigurazione(), b => b.Text == "Invia mail");
-                var pagina = (MailPage)PaginaCorrente;
-                var campi = pagina.Descendants().OfType<Entry>().ToList();
-                campi[2].Text = "uno@example.com,due@example.com";
-                campi[3].Text = "Prova";
-                Vista<Editor>(pagina).Text = "messaggio";
-                Premi(pagina, b => b.Text == "Invia");
+            Avvia();
+            Premi(ApriConfigurazione(), b => b.Text == "Invia mail");
+            var pagina = (MailPage)PaginaCorrente;
+            var campi = pagina.Descendants().OfType<Entry>().ToList();
+            campi[2].Text = "uno@example.com,due@example.com";
+            campi[3].Text = "Prova";
+            Vista<Editor>(pagina).Text = "messaggio";
+            Premi(pagina, b => b.Text == "Invia");
 
-                Attendi(() => dialoghi.Mostra("Email inviata con successo"));
-                string mail = smtp.Posta.Single();
-                Assert.Contains("RCPT TO:<uno@example.com>", mail);
-                Assert.Contains("RCPT TO:<due@example.com>", mail);
-                Assert.Matches("Stato del server Dravonix(.|\n)*############\r?\nmessaggio", mail);
-            }
+            Attendi(() => dialoghi.Mostra("Email inviata con successo"));
+            string mail = Smtp.Posta.Single();
+            Assert.Contains("RCPT TO:<uno@example.com>", mail);
+            Assert.Contains("RCPT TO:<due@example.com>", mail);
+            Assert.Matches("Stato del server Dravonix(.|\n)*############\r?\nmessaggio", mail);
+            Imposta(portaSmtp: PortaSmtp + 1);
             Premi(PaginaCorrente, b => b.Text == "Invia");
             Attendi(() => dialoghi.Mostra("Impossibile establira una connessione sicura"));
         }
