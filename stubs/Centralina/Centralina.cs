@@ -45,26 +45,31 @@ namespace Centralina
                 try { ctx = await listener.GetContextAsync(); }
                 catch (Exception) { return; }
 
-                string risposta = "OK";
-                string richiesta = ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath;
-                if (ctx.Request.HttpMethod == "POST")
-                {
-                    string campi = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                    lock (Comandi) Comandi.Add(campi);
-                    richiesta += " " + campi;
-                }
-                else if (ctx.Request.Url.AbsolutePath == "/")
-                {
-                    risposta = File.ReadAllText(fileXml);
-                }
-                lock (Richieste) Richieste.Add(richiesta);
-                Console.WriteLine(richiesta);
-
-                byte[] corpo = Encoding.UTF8.GetBytes(risposta);
-                ctx.Response.ContentType = "text/xml; charset=utf-8";
-                ctx.Response.OutputStream.Write(corpo, 0, corpo.Length);
-                ctx.Response.Close();
+                var _ = Task.Run(() => Rispondi(ctx));
             }
+        }
+
+        private void Rispondi(HttpListenerContext ctx)
+        {
+            string risposta = "OK";
+            string richiesta = ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath;
+            if (ctx.Request.HttpMethod == "POST")
+            {
+                string campi = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                lock (Comandi) Comandi.Add(campi);
+                richiesta += " " + campi;
+            }
+            else if (ctx.Request.Url.AbsolutePath == "/")
+            {
+                risposta = File.ReadAllText(fileXml);
+            }
+            lock (Richieste) Richieste.Add(richiesta);
+            Console.WriteLine(richiesta);
+
+            byte[] corpo = Encoding.UTF8.GetBytes(risposta);
+            ctx.Response.ContentType = "text/xml; charset=utf-8";
+            ctx.Response.OutputStream.Write(corpo, 0, corpo.Length);
+            ctx.Response.Close();
         }
 
         public void Dispose() => listener.Close();

@@ -58,25 +58,30 @@ namespace DraneVio.Tests
             {
                 TcpClient client;
                 try { client = await listener.AcceptTcpClientAsync(); } catch (Exception) { return; }
-                using (client)
-                using (var reader = new StreamReader(client.GetStream()))
-                using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                var _ = Task.Run(() => Servi(client));
+            }
+        }
+
+        private void Servi(TcpClient client)
+        {
+            using (client)
+            using (var reader = new StreamReader(client.GetStream()))
+            using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+            {
+                string mail = "";
+                writer.WriteLine("220 localhost");
+                for (string riga; (riga = reader.ReadLine()) != null && !riga.StartsWith("QUIT");)
                 {
-                    string mail = "";
-                    writer.WriteLine("220 localhost");
-                    for (string riga; (riga = reader.ReadLine()) != null && !riga.StartsWith("QUIT");)
+                    if (riga.StartsWith("RCPT")) mail += riga + "\n";
+                    if (riga.StartsWith("DATA"))
                     {
-                        if (riga.StartsWith("RCPT")) mail += riga + "\n";
-                        if (riga.StartsWith("DATA"))
-                        {
-                            writer.WriteLine("354 go");
-                            for (string dati; (dati = reader.ReadLine()) != "." && dati != null;) mail += dati + "\n";
-                            lock (Posta) Posta.Add(mail);
-                        }
-                        writer.WriteLine("250 OK");
+                        writer.WriteLine("354 go");
+                        for (string dati; (dati = reader.ReadLine()) != "." && dati != null;) mail += dati + "\n";
+                        lock (Posta) Posta.Add(mail);
                     }
-                    writer.WriteLine("221 bye");
+                    writer.WriteLine("250 OK");
                 }
+                writer.WriteLine("221 bye");
             }
         }
     }
