@@ -36,23 +36,13 @@ namespace Xamarin.Essentials
             .Select(n => n.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 ? ConnectionProfile.WiFi : ConnectionProfile.Ethernet)
             .Distinct().ToList();
 
-        static EventHandler<ConnectivityChangedEventArgs> connectivityChanged;
+        // Mono closes its netlink socket when the last handler leaves, with a receive still pending
+        // on it; a socket opened later on the same descriptor then loses its data. Listen once.
+        static Connectivity() => NetworkChange.NetworkAddressChanged += Cambiata;
 
-        public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged
-        {
-            add
-            {
-                if (connectivityChanged == null) NetworkChange.NetworkAddressChanged += Cambiata;
-                connectivityChanged += value;
-            }
-            remove
-            {
-                connectivityChanged -= value;
-                if (connectivityChanged == null) NetworkChange.NetworkAddressChanged -= Cambiata;
-            }
-        }
+        public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
 
         static void Cambiata(object sender, EventArgs e) =>
-            connectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(NetworkAccess, ConnectionProfiles));
+            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(NetworkAccess, ConnectionProfiles));
     }
 }
