@@ -102,7 +102,7 @@ namespace Codificatore
             {
                 if (FileInput != null && FileInput.Length > 0) { _FileInput = FileInput; }
                 MemoryStream _StreamOut = TransformInStream(System.IO.File.ReadAllBytes(_FileInput), TransformType.DECODIFICA);
-                string _StrOut = Encoding.ASCII.GetString(_StreamOut.ToArray());
+                string _StrOut = Encoding.UTF8.GetString(_StreamOut.ToArray());
                 return _StrOut;
             }
             catch (Exception exc)
@@ -194,10 +194,11 @@ namespace Codificatore
             {
                 if (_cryAlg != null) _cryAlg.Clear();
                 if (_transform != null) _transform.Dispose();
-                if (_cryStream != null) _cryStream.Close();
                 if (_memoryStream != null) _memoryStream.Close();
                 if (_outCryStream != null) _outCryStream.Close();
                 if (_inStream != null) _inStream.Close();
+                // Last: after a failed decryption, closing the CryptoStream throws again.
+                if (_cryStream != null) _cryStream.Close();
             }
         }
 
@@ -253,6 +254,8 @@ namespace Codificatore
                     } while (letti != 0);
 
                     _cryStream.FlushFinalBlock();
+                    _cryStream.Close();
+                    _StreamOut = XElement.Load(_FileOutput);
                 }
 
                 return null;
@@ -268,12 +271,11 @@ namespace Codificatore
             {
                 if (_cryAlg != null) _cryAlg.Clear();
                 if (_transform != null) _transform.Dispose();
-                if (_cryStream != null) _cryStream.Close();
                 if (_memoryStream != null) _memoryStream.Close();
-                _StreamOut = XElement.Load(_FileOutput);
                 if (_outCryStream != null) _outCryStream.Close();
                 if (_inStream != null) _inStream.Close();
                 if(File.Exists(_FileOutput)) File.Delete(_FileOutput);
+                if (_cryStream != null) _cryStream.Close();
             }
         }
 

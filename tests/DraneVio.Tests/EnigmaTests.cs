@@ -38,6 +38,11 @@ namespace DraneVio.Tests
 
             Assert.Equal(Xml, enigma.DecriptaStringa(cifrato));
             Assert.True(Encoding.ASCII.GetBytes(Xml).SequenceEqual(enigma.DecriptaByteArray(cifrato)));
+
+            string accentato = Path.Combine(cartella, "accentato.xml");
+            File.WriteAllText(accentato, "<Nota>perché sì</Nota>");
+            enigma.Cripta(accentato, cifrato);
+            Assert.Equal("<Nota>perché sì</Nota>", enigma.DecriptaStringa(cifrato));
         }
 
         [Fact]
@@ -46,6 +51,13 @@ namespace DraneVio.Tests
             string cartella = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
             string cifrato = Cifrato("frase segreta", cartella);
             Assert.ThrowsAny<CryptographicException>(() => new Enigma("altra frase").DecriptaStringa(cifrato));
+
+            // The decrypted text is a temporary file: it goes, and the input is closed, also on a failure.
+            string temporaneo = Path.Combine(cartella, "temp.xml");
+            Assert.ThrowsAny<CryptographicException>(() => new Enigma("altra frase").DecriptaStream(cifrato, temporaneo));
+            Assert.False(File.Exists(temporaneo));
+            Assert.ThrowsAny<CryptographicException>(() => new Enigma("altra frase").Decripta(cifrato, temporaneo));
+            new FileStream(cifrato, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
     }
 }
