@@ -67,10 +67,15 @@ namespace DraneVio.Tests
         [Fact]
         public void WithNoControllerTheDownloadShowsAWrongAnswer()
         {
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "logFile.txt");
+            Func<int> errori = () => File.Exists(log) ? File.ReadAllText(log).Split(new[] { "impossibile contattare il server" }, StringSplitOptions.None).Length : 1;
+            int prima = errori();
             Avvia(portaCentralina: PortaCentralina + 1);
             var pagina = ApriConfigurazione();
             Scarica(pagina);
             Attendi(() => ((MainViewModel)pagina.BindingContext).Notification == "RISPOSTA ERRATA");
+            // The status query at the start failed too, and the retry's failure is logged.
+            Attendi(() => errori() > prima);
         }
 
         [Fact]
@@ -97,7 +102,9 @@ namespace DraneVio.Tests
             var riga1 = griglia.Children.Where(v => Grid.GetRow(v) == 1).ToList();
             Assert.Contains(riga1, v => v.Descendants().OfType<Label>().Any(l => l.Text == "SUCCESSO"));
             Assert.Contains(riga1, v => v.Descendants().OfType<Label>().Any(l => l.Text == "ERRORE"));
-            Assert.True(Vista<StackLayout>(griglia, s => s.ClassId == "3").InputTransparent);
+            var pannello3 = Vista<StackLayout>(griglia, s => s.ClassId == "3");
+            Assert.True(pannello3.InputTransparent);
+            Assert.Single(((StackLayout)pannello3.Parent).Children);
 
             var pannello = Vista<StackLayout>(griglia, s => s.ClassId == "1");
             ((TapGestureRecognizer)pannello.GestureRecognizers[0]).SendTapped(pannello);

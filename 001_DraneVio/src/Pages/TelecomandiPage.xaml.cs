@@ -257,8 +257,6 @@ namespace DraneVio.Pages
 						// unless they set their own.
 						_tableTelecomandoGenerico.FlowDirection = FlowDirection.RightToLeft;
 
-						_tableTelecomandoGenerico.Children.Add(wrapPanel);                                         //verticale
-
 						_tableTelecomandoGenerico.BackgroundColor = Color.CornflowerBlue;
 
 						// The background image is added before the stack in the same cell, so the
