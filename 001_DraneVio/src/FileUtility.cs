@@ -87,7 +87,7 @@ namespace DraneVio
         /// <summary>
         /// Scrive il contenuto del file ConfigFile.xml
         /// </summary>
-        public static async void WriteFileAsync(string XmlDaFileLocale)
+        public static async Task WriteFileAsync(string XmlDaFileLocale)
         {
             // Null or empty input writes nothing, and any existing ConfigFile.xml is left as it
             // was.
@@ -97,8 +97,7 @@ namespace DraneVio
                 // For example, açb is written as a, a newline, then b.
                 string XMLconfiguration = XmlDaFileLocale.Replace("ç", Environment.NewLine);
 
-                // Because the method is async void, callers cannot await it or catch its errors.
-                // The write may still be running when control returns to them.
+                // Callers await the returned task to know the file is written, or to catch its errors.
                 await Task.Run(() =>
                 {
                     // A StreamWriter built from a path alone overwrites the whole file as UTF-8.

@@ -62,6 +62,7 @@ namespace DraneVio.Tests
             Attendi(() => ((MainViewModel)pagina.BindingContext).Notification == File.ReadAllText(FileDispositivo));
             Assert.Equal(new[] { 1, 2, 3 }, Configurazioni.myDispositivo.Pulsante.Select(p => p.IdPulsante));
             Assert.Equal(7, Configurazioni.myDispositivo.IdDispositivo);
+            Assert.Equal("Cancello", Configurazioni.myDispositivo.Name);
         }
 
         [Fact]

@@ -74,12 +74,12 @@ namespace DraneVio.Models
 		/// </summary>
 		private void StartAnimation()
 		{
-			this.animationCTS = new System.Threading.CancellationTokenSource();
+			var cts = this.animationCTS = new System.Threading.CancellationTokenSource();
 			// Returning true reschedules the tick and returning false ends it, so the timer stops
-			// at the first tick after cancellation.
-			Device.StartTimer(TimeSpan.FromMilliseconds(0), () =>
+			// at the first tick after cancellation. Each tick runs one whole two-second animation.
+			Device.StartTimer(TimeSpan.FromMilliseconds(2000), () =>
 			{
-				if (this.animationCTS.IsCancellationRequested)
+				if (cts.IsCancellationRequested)
 					return false;
 				this.activityImg.Rotation = 0;
 				this.activityImg.ScaleTo(1, 0);

@@ -127,12 +127,13 @@ namespace DraneVio.Pages
                 else
                 {
                     /// Operation
-                    App._TLC_DATA.LampAscii.MaxDimAscii = Convert.ToInt32(entryMaxDimAscii.Text);
                     // Convert.ToInt32 throws FormatException on text such as "12a" or an empty
-                    // string. Because max has already been stored above, a bad min or sleep value
-                    // leaves max updated while the catch reports the failure.
-                    App._TLC_DATA.LampAscii.MinDimAscii = Convert.ToInt32(entryMinDimAscii.Text);
-                    App._TLC_DATA.LampAscii.SleepDimAscii = Convert.ToInt32(entrySleepDimAscii.Text);
+                    // string. All three are converted before any is stored, so a bad min or sleep
+                    // value leaves the saved values as they were while the catch reports the failure.
+                    int max = Convert.ToInt32(entryMaxDimAscii.Text), min = Convert.ToInt32(entryMinDimAscii.Text), sleep = Convert.ToInt32(entrySleepDimAscii.Text);
+                    App._TLC_DATA.LampAscii.MaxDimAscii = max;
+                    App._TLC_DATA.LampAscii.MinDimAscii = min;
+                    App._TLC_DATA.LampAscii.SleepDimAscii = sleep;
 
                     //Refresh Codificatore object
                     var _codificatore = new CTLC();

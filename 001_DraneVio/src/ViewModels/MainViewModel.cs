@@ -51,6 +51,7 @@ namespace DraneVio.ViewModels
     private ICommand _cancel;
     public ICommand CancelCommand
     {
+        get => _cancel;
         set { _cancel = value; }
     }
 
@@ -97,6 +98,7 @@ namespace DraneVio.ViewModels
     /// </summary>
     public String nameFile
     {
+        get => _nameFile;
         set
         {
             if (value != _nameFile)
@@ -110,6 +112,7 @@ namespace DraneVio.ViewModels
     String _titleHomePage;
     public String titleHomePage
     {
+        get => _titleHomePage;
         set
         {
             if (value != _titleHomePage)
@@ -123,6 +126,7 @@ namespace DraneVio.ViewModels
     String _titleCommandsPage;
     public String titleCommandsPage
     {
+        get => _titleCommandsPage;
         set
         {
             if (value != _titleCommandsPage)
@@ -136,6 +140,7 @@ namespace DraneVio.ViewModels
     String _BtnSxTextAmbiti;
     public String BtnSxTextAmbiti
     {
+        get => _BtnSxTextAmbiti;
         set
         {
             if (value != _BtnSxTextAmbiti)
@@ -149,6 +154,7 @@ namespace DraneVio.ViewModels
     string _percorso;
     public string percorso
     {
+        get => _percorso;
         set
         {
             if (value != _percorso)
@@ -166,6 +172,7 @@ namespace DraneVio.ViewModels
     /// </summary>
     public bool checkInternetStatus
     {
+        get => _checkInternetStatus;
         set
         {
             if (value != _checkInternetStatus)
@@ -182,6 +189,7 @@ namespace DraneVio.ViewModels
     /// </summary>
     public bool statusDisabled
     {
+        get => _statusDisabled;
         set
         {
             if (value != _statusDisabled)
@@ -195,6 +203,7 @@ namespace DraneVio.ViewModels
     private ImageSource _imageSourceRemoteControl;
     public ImageSource ImageSourceRemoteControl
     {
+        get => _imageSourceRemoteControl;
         set
         {
             if (value != _imageSourceRemoteControl)
@@ -208,6 +217,7 @@ namespace DraneVio.ViewModels
     private ImageSource _imageSourceVoiceControl;
     public ImageSource ImageSourceVoiceControl
     {
+        get => _imageSourceVoiceControl;
         set
         {
             if (value != _imageSourceVoiceControl)
@@ -221,6 +231,7 @@ namespace DraneVio.ViewModels
     private ImageSource _imageSourceIpCameraButton;
     public ImageSource ImageSourceIpCameraButton
     {
+        get => _imageSourceIpCameraButton;
         set
         {
             if (value != _imageSourceIpCameraButton)
@@ -234,6 +245,7 @@ namespace DraneVio.ViewModels
     bool _imgBtnEnvirovmentPageIsEnabled;
     public bool ImgBtnEnvirovmentPageIsEnabled
     {
+        get => _imgBtnEnvirovmentPageIsEnabled;
         set
         {
             if (value != _imgBtnEnvirovmentPageIsEnabled)
@@ -247,6 +259,7 @@ namespace DraneVio.ViewModels
     bool _imgBtnCommandsPageIsEnabled;
     public bool ImgBtnCommandsPageIsEnabled
     {
+        get => _imgBtnCommandsPageIsEnabled;
         set
         {
             if (value != _imgBtnCommandsPageIsEnabled)
@@ -260,6 +273,7 @@ namespace DraneVio.ViewModels
     Configuration configuration;
     public Configuration Configuration
     {
+        get => configuration;
         set
         {
             if (value != configuration)
@@ -284,6 +298,7 @@ namespace DraneVio.ViewModels
     Command _changeColor;
     public Command changeColor
     {
+        get => _changeColor;
         set
         {
             if (_changeColor != value)
@@ -335,6 +350,7 @@ namespace DraneVio.ViewModels
     String _configPageTitle;
     public String ConfigPageTitle
     {
+        get => _configPageTitle;
         set
         {
             if (value != _configPageTitle)
@@ -352,6 +368,7 @@ namespace DraneVio.ViewModels
     /// </summary>
     public bool ActivityRunning
     {
+        get => _activityRunning;
         set
         {
             if (value != _activityRunning)
@@ -366,6 +383,7 @@ namespace DraneVio.ViewModels
     ImageSource _imageSourceBtnScan;
     public ImageSource ImageSourceBtnScan
     {
+        get => _imageSourceBtnScan;
         set
         {
             if (value != _imageSourceBtnScan)
@@ -379,6 +397,7 @@ namespace DraneVio.ViewModels
     ImageSource _imageSourceBtnConfigura;
     public ImageSource ImageSourceBtnConfigura
     {
+        get => _imageSourceBtnConfigura;
         set
         {
             if (value != _imageSourceBtnConfigura)
@@ -392,6 +411,7 @@ namespace DraneVio.ViewModels
     bool _imageButtonConfiguraIsEnabled;
     public bool ImageButtonConfiguraIsEnabled
     {
+        get => _imageButtonConfiguraIsEnabled;
         set
         {
             if (value != _imageButtonConfiguraIsEnabled)
@@ -409,6 +429,7 @@ namespace DraneVio.ViewModels
     ImageSource _imageSelectFile;
     public ImageSource imageSelectFile
     {
+        get => _imageSelectFile;
         set
         {
             if (value != _imageSelectFile)
@@ -426,6 +447,7 @@ namespace DraneVio.ViewModels
     /// </summary>
     public string XMLconfiguration
     {
+        get => _xMLconfiguration;
         set
         {
             if (value != _xMLconfiguration)
@@ -439,6 +461,7 @@ namespace DraneVio.ViewModels
     String _lblFile;
     public String lblFile
     {
+        get => _lblFile;
         set
         {
             if (value != _lblFile)
@@ -528,6 +551,7 @@ namespace DraneVio.ViewModels
 
     public bool NotificationIsVisible
     {
+        get => notificationIsVisible;
         set
         {
             if (value != notificationIsVisible)
@@ -544,6 +568,7 @@ namespace DraneVio.ViewModels
 
     public ImageSource BackgroundImage
     {
+        get => backgroundImage;
         set
         {
             if (value != backgroundImage)
@@ -561,6 +586,7 @@ namespace DraneVio.ViewModels
     /// </summary>
     public bool IsLandscape
     {
+        get => isLandscape;
         set
         {
             if (value != isLandscape)
@@ -575,6 +601,7 @@ namespace DraneVio.ViewModels
 
     public StackOrientation Orientation
     {
+        get => orientation;
         set
         {
             if (value != orientation)
