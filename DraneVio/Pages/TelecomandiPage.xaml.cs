@@ -72,14 +72,14 @@ namespace DraneVio.Pages
 
 			Int32 nPulsanti = dispositivo.Pulsante.Count;
 
-			var IPbuttonImage = new System.Drawing.ImageConverter();
+			var convertitoreSfondo = new System.Drawing.ImageConverter();
 			// Converts the base image to bytes once, and every row's background shares the
 			// resulting ImageSource. Because FromStream takes a factory, each load gets a new
 			// MemoryStream over the same array.
-			var Iri = (byte[])IPbuttonImage.ConvertTo(new ImagenDaControlBase(), typeof(byte[]));
+			var bytesSfondo = (byte[])convertitoreSfondo.ConvertTo(new ImagenDaControlBase(), typeof(byte[]));
 
 			//recupero immagine di sfondo
-			ImageSource imageSource = ImageSource.FromStream(() => new MemoryStream(Iri));
+			ImageSource imageSource = ImageSource.FromStream(() => new MemoryStream(bytesSfondo));
 
 			#region Pulsanti telecomandi
 			//costruzione pulsantiera telecomando
@@ -118,17 +118,16 @@ namespace DraneVio.Pages
 
 							new Common().init();
 
-							DraneVio.ViewModels.DispositiviViewModel b = new DraneVio.ViewModels.DispositiviViewModel();
+							DispositiviViewModel dispositiviViewModel = new DispositiviViewModel();
 
 							Monitoraggio monitoraggio = new Monitoraggio();
 
-							// Only the button id and device id are filled in, both through
-							// Convert.ToInt32.
-							monitoraggio.IdPulsante = Convert.ToInt32(dispositivo.Pulsante[indicePulsante].IdPulsante);
-							monitoraggio.IdDispositivo = Convert.ToInt32(dispositivo.IdDispositivo);
+							// Only the button id and device id are filled in.
+							monitoraggio.IdPulsante = dispositivo.Pulsante[indicePulsante].IdPulsante;
+							monitoraggio.IdDispositivo = dispositivo.IdDispositivo;
 
-							b.setComando(monitoraggio);
-							b.setObservabilityStato(monitoraggio);       //ripristino visibilità pulsanti              
+							dispositiviViewModel.setComando(monitoraggio);
+							dispositiviViewModel.setObservabilityStato(monitoraggio);       //ripristino visibilità pulsanti              
 						});
 					};
 
@@ -145,15 +144,15 @@ namespace DraneVio.Pages
                         textoTasto = dispositivo.Pulsante[k].Testo.ToString();
 
                     //descrizione visuale pulsante
-                    var IPbuttonImageB = new System.Drawing.ImageConverter();
+                    var convertitoreTasto = new System.Drawing.ImageConverter();
 					// The not-found image is converted first and kept only when Icona is null;
 					// otherwise the icon's bytes replace it.
-					byte[] _riB = (byte[])IPbuttonImageB.ConvertTo((System.Drawing.Bitmap)global::DraneVio.Properties.Resources.imageNotFound, typeof(byte[]));
+					byte[] bytesTasto = (byte[])convertitoreTasto.ConvertTo(global::DraneVio.Properties.Resources.imageNotFound, typeof(byte[]));
 
 					if (dispositivo.Pulsante[k].Icona != null)
-						_riB = (byte[])IPbuttonImageB.ConvertTo((System.Drawing.Bitmap)dispositivo.Pulsante[k].Icona, typeof(byte[]));
+						bytesTasto = (byte[])convertitoreTasto.ConvertTo(dispositivo.Pulsante[k].Icona, typeof(byte[]));
 
-					ImageSource _imageSourceB = ImageSource.FromStream(() => new System.IO.MemoryStream(_riB));
+					ImageSource _imageSourceB = ImageSource.FromStream(() => new System.IO.MemoryStream(bytesTasto));
 
 					// Serves only as a holder: its Text, TextColor and FontFamily are copied into
 					// the label inside stackB, and this label itself is never added to the page.
@@ -217,7 +216,7 @@ namespace DraneVio.Pages
 					// and row in the single layout. The outer check already requires Visibile "1",
 					// so the branch depends only on Ripetizione: 0 gives a single panel, and any
 					// other value adds the success and error row.
-					int nTelecomandi = 10;
+					int altezzaTelecomando = 10;
 					//pir senza ripetizione
 					if ((dispositivo.Pulsante[k].Ripetizione == 0) && (dispositivo.Pulsante[k].Visibile == "1"))
 					{
@@ -234,8 +233,8 @@ namespace DraneVio.Pages
 							Source = imageSource,
 
 							WidthRequest = wrapPanel.Width,
-							HeightRequest = nTelecomandi,
-							MinimumHeightRequest = nTelecomandi,
+							HeightRequest = altezzaTelecomando,
+							MinimumHeightRequest = altezzaTelecomando,
 							MinimumWidthRequest = wrapPanel.Width,
 
 							BackgroundColor = Color.CornflowerBlue
@@ -244,7 +243,7 @@ namespace DraneVio.Pages
 						//riga generica
 						StackLayout _tableRow = new StackLayout
 						{
-							HeightRequest = nTelecomandi,
+							HeightRequest = altezzaTelecomando,
 
 							BackgroundColor = Color.CornflowerBlue
 						};
@@ -280,7 +279,7 @@ namespace DraneVio.Pages
 						_tableTelecomandoGenericoImagine.Source = imageSource;
 
 						_tableTelecomandoGenericoImagine.WidthRequest = wrapPanel.Width;
-						_tableTelecomandoGenericoImagine.HeightRequest = nTelecomandi;
+						_tableTelecomandoGenericoImagine.HeightRequest = altezzaTelecomando;
 						_tableTelecomandoGenericoImagine.MinimumHeightRequest = 50;
 						_tableTelecomandoGenericoImagine.MinimumWidthRequest = wrapPanel.Width;
 
@@ -332,15 +331,15 @@ namespace DraneVio.Pages
 
 								new Common().init();
 
-								DraneVio.ViewModels.DispositiviViewModel b = new DraneVio.ViewModels.DispositiviViewModel();
+								DispositiviViewModel dispositiviViewModel = new DispositiviViewModel();
 
 								Monitoraggio monitoraggio = new Monitoraggio();
 
-								monitoraggio.IdPulsante = Convert.ToInt32(dispositivo.Pulsante[indicePulsante].IdPulsante);
-								monitoraggio.IdDispositivo = Convert.ToInt32(dispositivo.IdDispositivo);
+								monitoraggio.IdPulsante = dispositivo.Pulsante[indicePulsante].IdPulsante;
+								monitoraggio.IdDispositivo = dispositivo.IdDispositivo;
 
-								b.setComando(monitoraggio);
-								b.setObservabilityStato(monitoraggio);       //ripristino visibilità pulsanti              
+								dispositiviViewModel.setComando(monitoraggio);
+								dispositiviViewModel.setObservabilityStato(monitoraggio);       //ripristino visibilità pulsanti              
 							});
 						};
 						_sxSucceso.GestureRecognizers.Add(_wpCenterMiniGridSuccess);
@@ -348,10 +347,10 @@ namespace DraneVio.Pages
 						if (dispositivo.Pulsante[k].Abilitata == 0)
 							_sxSucceso.InputTransparent = true;
 
-						var IPupB = new System.Drawing.ImageConverter();
+						var convertitoreFrecciaSu = new System.Drawing.ImageConverter();
 						// The arrow resource is converted again for each repeating button rather
 						// than shared across rows.
-						byte[] ripetizioneArrowUpImage = (byte[])IPupB.ConvertTo((System.Drawing.Bitmap)global::DraneVio.Properties.Resources.orionarrowup, typeof(byte[]));
+						byte[] ripetizioneArrowUpImage = (byte[])convertitoreFrecciaSu.ConvertTo(global::DraneVio.Properties.Resources.orionarrowup, typeof(byte[]));
 						ImageSource imageRipetizioneArrowUp = ImageSource.FromStream(() => new System.IO.MemoryStream(ripetizioneArrowUpImage));
 
 						_sxSucceso.Children.Add(new Image
@@ -414,23 +413,23 @@ namespace DraneVio.Pages
 
 								new Common().init();
 
-								DraneVio.ViewModels.DispositiviViewModel b = new DraneVio.ViewModels.DispositiviViewModel();
+								DispositiviViewModel dispositiviViewModel = new DispositiviViewModel();
 
 								Monitoraggio monitoraggio = new Monitoraggio();
 
-								monitoraggio.IdPulsante = Convert.ToInt32(dispositivo.Pulsante[indicePulsante].IdPulsante);
-								monitoraggio.IdDispositivo = Convert.ToInt32(dispositivo.IdDispositivo);
+								monitoraggio.IdPulsante = dispositivo.Pulsante[indicePulsante].IdPulsante;
+								monitoraggio.IdDispositivo = dispositivo.IdDispositivo;
 
-								b.setComando(monitoraggio);
-								b.setObservabilityStato(monitoraggio);       //ripristino visibilità pulsanti              
+								dispositiviViewModel.setComando(monitoraggio);
+								dispositiviViewModel.setObservabilityStato(monitoraggio);       //ripristino visibilità pulsanti              
 							});
 						};
 						_dxFail.GestureRecognizers.Add(_xWrapPanelDFail);
 						if (dispositivo.Pulsante[k].Abilitata == 0)
 							_dxFail.InputTransparent = true;
 
-						var IPMiniG = new System.Drawing.ImageConverter();
-						byte[] _ripetizioneArrowDownImage = (byte[])IPMiniG.ConvertTo((System.Drawing.Bitmap)global::DraneVio.Properties.Resources.orionarrowdown, typeof(byte[]));
+						var convertitoreFrecciaGiu = new System.Drawing.ImageConverter();
+						byte[] _ripetizioneArrowDownImage = (byte[])convertitoreFrecciaGiu.ConvertTo(global::DraneVio.Properties.Resources.orionarrowdown, typeof(byte[]));
 						ImageSource imageRipetizioneArrowDown = ImageSource.FromStream(() => new System.IO.MemoryStream(_ripetizioneArrowDownImage));
 
 						// Unlike the success arrow, this image is input-transparent and has a
