@@ -102,8 +102,7 @@ namespace Codificatore
             {
                 if (FileInput != null && FileInput.Length > 0) { _FileInput = FileInput; }
                 MemoryStream _StreamOut = TransformInStream(System.IO.File.ReadAllBytes(_FileInput), TransformType.DECODIFICA);
-                string _StrOut = Encoding.UTF8.GetString(_StreamOut.ToArray());
-                return _StrOut;
+                return Encoding.UTF8.GetString(_StreamOut.ToArray());
             }
             catch (Exception exc)
             {

@@ -21,10 +21,10 @@ namespace DraneVio
         /// <summary>
         /// Path della folder in cui ci saranno i file
         /// </summary>
-        private readonly string qrCodeContent;
+        private readonly string percorsoCartella;
 
         /// <summary>
-        /// doc, root and qrCodeContent are readonly, so only the constructor assigns them.
+        /// doc, root and percorsoCartella are readonly, so only the constructor assigns them.
         /// </summary>
         private readonly System.Xml.XmlDocument doc;
         private readonly System.Xml.XmlElement root;
@@ -62,8 +62,8 @@ namespace DraneVio
         /// </summary>
         public ConfigUtility()
         {
-            qrCodeContent = DependencyService.Get<IFileHelper>().GetInternalDirectory();
-            string percorso = Path.Combine(qrCodeContent, NomeFileImpostazioni);
+            percorsoCartella = DependencyService.Get<IFileHelper>().GetInternalDirectory();
+            string percorso = Path.Combine(percorsoCartella, NomeFileImpostazioni);
             doc = new System.Xml.XmlDocument();
             if (File.Exists(percorso))
             {

@@ -3,8 +3,8 @@
  * DependencyService resolves. It writes XML configuration text to ConfigFile.xml and reads files
  * back as UTF-8 strings. The static constructor fixes four paths once, while the Get*Path methods
  * rebuild the same paths on every call. Reading goes through GetTextoFileAsync, which chooses a
- * path and hands it to Read1; Read1 logs and swallows any error and returns the text it has
- * collected.
+ * path and hands it to ReadFileAsync; ReadFileAsync logs and swallows any error and returns the
+ * text it has collected.
  */
 using DraneVio.Models;
 using DraneVio.Services;
@@ -147,11 +147,11 @@ namespace DraneVio
         {
             logger?.DoLog("XXXXXXXXXXXX FileUtility.GetTextoFileAsync(filePath)");
 
-            // Only null is guarded here. An empty or missing path still reaches Read1, which logs
-            // the exception and returns an empty string.
+            // Only null is guarded here. An empty or missing path still reaches ReadFileAsync, which
+            // logs the exception and returns an empty string.
             if (filePath != null)
             {
-                return Read1(filePath);
+                return ReadFileAsync(filePath);
             }
             else
             {
@@ -169,7 +169,7 @@ namespace DraneVio
 
             if (filePath != null)
             {
-                return Read1(filePath);
+                return ReadFileAsync(filePath);
             }
             else
             {
@@ -182,9 +182,9 @@ namespace DraneVio
         /// </summary>
         /// <param name="filePath"></param>
         /// <returns></returns>
-        public static async Task<string> Read1(string filePath)
+        public static async Task<string> ReadFileAsync(string filePath)
         {
-            logger?.DoLog("xxxxxxxxxx FileUtility.Read1 - Path = " + filePath);
+            logger?.DoLog("xxxxxxxxxx FileUtility.ReadFileAsync - Path = " + filePath);
 
             StringBuilder filecontent = new StringBuilder();
             try
@@ -221,9 +221,9 @@ namespace DraneVio
             {
                 // Any failure to open or read is logged and not rethrown, so callers get an empty
                 // string rather than an exception.
-                logger?.DoLog("XXXXXXXXXXXX FileUtility.Read1 Eccezione " + ec);
+                logger?.DoLog("XXXXXXXXXXXX FileUtility.ReadFileAsync Eccezione " + ec);
             }
-            logger?.DoLog("XXXXXXXXXXXX FileUtility.Read1 fine");
+            logger?.DoLog("XXXXXXXXXXXX FileUtility.ReadFileAsync fine");
 
             return filecontent.ToString();
         }

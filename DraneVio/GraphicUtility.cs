@@ -62,8 +62,7 @@ namespace DraneVio
         #region Getters for used images
 
         // MENU
-        public static ImageSource imageSourceScannero
-
+        public static ImageSource imageSourceScanner
         {
             // Same pattern as imageSourceMicrofono: decode on read, with a new stream for each
             // load.

@@ -30,12 +30,9 @@ namespace DraneVio.Services
             }
             var response = await request.GetResponseAsync();
             // The reply is read to its end in one step, so large bodies are held fully in memory.
-            using (var streamReader = (new System.IO.StreamReader(response.GetResponseStream())))
+            using (var streamReader = new System.IO.StreamReader(response.GetResponseStream()))
             {
-                var responses = streamReader.ReadToEnd();
-
-                return responses;
-
+                return streamReader.ReadToEnd();
             }
 
         }

@@ -705,7 +705,6 @@ namespace DraneVio.ViewModels
             // warning.
             statusDisabled = false;
             checkInternetStatus = false;
-            checkInternetStatus = false;
         }
 
         // Each += adds another subscription, so without this removal repeated calls would pile up
